@@ -126,6 +126,8 @@ public class GameController : MonoBehaviour
     
     void Update ()
     {
+        Refs.obj.ScoreText.text = Score.ToString(ScoreFormat);
+
         if (LastScreenshotCapturedIndex < ScreenshotResolutions.Count)
         {
             int x = Screen.width;
@@ -220,8 +222,8 @@ public class GameController : MonoBehaviour
     {
         Refs.obj.HelpInstructionsButton.interactable = true;
         Refs.obj.HelpCreditsButton.interactable = true;
-        Refs.obj.HelpSettingsButton.interactable = false;
-        Refs.obj.HelpControlsButton.interactable = false;
+        Refs.obj.HelpSettingsButton.interactable = true;
+        Refs.obj.HelpControlsButton.interactable = true;
 
         Refs.obj.HelpInstructionsPanel.SetActive(false);
         Refs.obj.HelpCreditsPanel.SetActive(false);

@@ -1,0 +1,8 @@
+public enum GameStates
+{
+    INSTRUCTIONS,
+    PLAYING,
+    PAUSED,
+    WIN,
+    GAME_OVER
+}

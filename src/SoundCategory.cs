@@ -1,0 +1,6 @@
+public enum SoundCategory
+{
+    PICK_UP,
+    DROP,
+    SCORE
+}
