@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float deltaTime { get { return timeScale / 60; } }
     }
 
-    public enum KeyCode { None, Space, J, K, L, Help }
+    public enum KeyCode { Space, J, K, L, Help }
 
     public static class Input
     {
