@@ -32,7 +32,7 @@ public static class Program
         PrintState();
     }
 
-    // Key names (KeyCode names) and a count: taps them; Object.Method(arg): clicks; Object.member=value: sets.
+    // Keys and a count: taps them; Object.Method(arg): clicks; Object.member=value: sets.
     public static void Run(string line)
     {
         Match member = Regex.Match(line, @"^(\w+)\.(\w+)(?:\((.*)\)|=(.*))$");
@@ -51,10 +51,10 @@ public static class Program
 
     static string Tap(string[] names, int count)
     {
-        if (!names.All(Enum.GetNames<KeyCode>().Contains)) return "No key " + string.Join(" ", names);
+        KeyCode[] codes = names.Select(Enum.Parse<KeyCode>).ToArray();
         for (int i = 0; i < count; i++)
         {
-            Input.keys.UnionWith(names.Select(Enum.Parse<KeyCode>));
+            Input.keys.UnionWith(codes);
             Engine.Frame();
             Input.keys.Clear();
             Engine.Frame();

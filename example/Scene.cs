@@ -29,11 +29,6 @@ public static class Scene
         return go;
     }
 
-    static AudioClip Clip(string name)
-    {
-        return new AudioClip() { name = name };
-    }
-
     public static void Build()
     {
         GameObject camera = Add("Main Camera", null);
@@ -44,7 +39,7 @@ public static class Scene
         CanvasScaler canvasScaler = canvas.gameObject.AddComponent<CanvasScaler>();
 
         AudioController audio = Add("AudioController", null).AddComponent<AudioController>();
-        audio.AvailableSounds = Enum.GetValues<SoundCategory>().Select(category => new AudioController.Sound() { Category = category, Clip = Clip(category.ToString()) }).ToArray();
+        audio.AvailableSounds = Enum.GetValues<SoundCategory>().Select(category => new AudioController.Sound() { Category = category, Clip = new AudioClip() { name = category.ToString() } }).ToArray();
         audio.AudioSourceContainer = audio.transform;
 
         GameObject game = Add("GameController", null);
@@ -62,7 +57,7 @@ public static class Scene
                 made[child].transform.SetParent(made[pair.Key].transform);
             }
         }
-        refs.MusicAudio.clip = Clip("Music");
+        refs.MusicAudio.clip = new AudioClip() { name = "Music" };
 
         GameController controller = game.AddComponent<GameController>();
         controller.UsesScore = true;

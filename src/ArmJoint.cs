@@ -14,9 +14,9 @@ public class ArmJoint : MonoBehaviour
     {
         Control control = new Control(Key, Indicator);
         InputController.obj.InputInterpreters.Add(new InputInterpreter(MappingID,
-            new List<KeyCode>() { control.GetKey() }, null, new List<KeyCode>(), null,
-            new List<AxisInterpreter>(), null, null, new List<AxisInterpreter>(),
-            new List<AxisData>(), null, null, new List<AxisData>(),
+            new List<KeyCode>() { control.GetKey() }, new List<KeyCode>(), new List<KeyCode>(), new List<KeyCode>(),
+            new List<AxisInterpreter>(), new List<AxisInterpreter>(), new List<AxisInterpreter>(), new List<AxisInterpreter>(),
+            new List<AxisData>(), new List<AxisData>(), new List<AxisData>(), new List<AxisData>(),
             new List<VirtualJoystick>(), VirtualJoystickAxis.X, new List<VirtualButton>() { VirtualButton },
             new List<System.Action<string>>() { Turn }, new List<System.Action<string, float>>(), new List<ControlIndicator>() { control.Indicator }));
     }

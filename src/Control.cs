@@ -50,7 +50,13 @@ public class Control
         }
         else
         {
+#if UNITY_STANDALONE_WIN
+            return AxisNameWin;
+#elif UNITY_STANDALONE_OSX
+            return AxisNameMac;
+#else
             return AxisNameLinux;
+#endif
         }
     }
 
@@ -62,7 +68,13 @@ public class Control
         }
         else
         {
+#if UNITY_STANDALONE_WIN
+            return KeyCodeWin;
+#elif UNITY_STANDALONE_OSX
+            return KeyCodeMac;
+#else
             return KeyCodeLinux;
+#endif
         }
     }
 }

@@ -150,7 +150,13 @@ public class InputInterpreter
             }
         }
 
+#if UNITY_STANDALONE_WIN
+        foreach (AxisData axisData in AxisWin)
+#elif UNITY_STANDALONE_OSX
+        foreach (AxisData axisData in AxisMac)
+#else
         foreach (AxisData axisData in AxisLinux)
+#endif
         {
             float axisValue = Input.GetAxis(axisData.AxisName) * axisData.MultiplyFactor;
             if (Mathf.Abs(axisValue) > Mathf.Abs(value))
@@ -201,7 +207,13 @@ public class InputInterpreter
 			}
 		}
 
+#if UNITY_STANDALONE_WIN
+		foreach (KeyCode button in ButtonsWin) 
+#elif UNITY_STANDALONE_OSX
 		foreach (KeyCode button in ButtonsMac) 
+#else
+		foreach (KeyCode button in ButtonsLinux) 
+#endif
 		{
 			if (Input.GetKeyDown(button))
 			{
@@ -222,7 +234,13 @@ public class InputInterpreter
 			}
 		}
 
+#if UNITY_STANDALONE_WIN
+        foreach (AxisInterpreter button in ButtonAxisWin)
+#elif UNITY_STANDALONE_OSX
+        foreach (AxisInterpreter button in ButtonAxisMac)
+#else
         foreach (AxisInterpreter button in ButtonAxisLinux)
+#endif
 		{
 			if (button.IsDown())
 			{

@@ -5,10 +5,11 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts the game as the program does and plays it with the commands that a player types.
+// Each test starts the game as the program does and plays it with typed commands.
 public class GameTests
 {
     // Runs the typed commands and returns what the game printed.
@@ -41,7 +42,7 @@ public class GameTests
         Assert.Equal(Color.blue, Camera.main.backgroundColor);
         float saved = PlayerPrefs.GetFloat("Volume", 1);
         Assert.Equal(saved, Refs.obj.VolumeSlider.value);
-        Assert.All(UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)), source => Assert.Equal(saved, ((AudioSource)source).volume));
+        Assert.All(Object.FindObjectsOfType(typeof(AudioSource)), source => Assert.Equal(saved, ((AudioSource)source).volume));
     }
 
     [Fact]
@@ -78,9 +79,9 @@ public class GameTests
     {
         Program.Load();
         Play("J K L", "GameController.INPUT_CloseInstructions()", "J 2", "K", "L 3");
-        ArmJoint[] joints = (ArmJoint[])UnityEngine.Object.FindObjectsOfType(typeof(ArmJoint));
+        ArmJoint[] joints = (ArmJoint[])Object.FindObjectsOfType(typeof(ArmJoint));
         Assert.Equal(new float[] { 30, 15, 45 }, joints.Select(j => j.transform.localRotation.eulerAngles.z));
-        Clamp clamp = (Clamp)UnityEngine.Object.FindObjectsOfType(typeof(Clamp))[0];
+        Clamp clamp = (Clamp)Object.FindObjectsOfType(typeof(Clamp))[0];
         Assert.Equal(400 * Math.Cos(Math.PI / 6) + 300 * Math.Cos(Math.PI / 4), clamp.transform.position.x, 2);
 
         Input.keys.Add(KeyCode.J);
@@ -94,7 +95,7 @@ public class GameTests
     public void TheClampCarriesABoxIntoTheSiphonToScoreOrDropsItElsewhere()
     {
         Program.Load();
-        Clamp clamp = (Clamp)UnityEngine.Object.FindObjectsOfType(typeof(Clamp))[0];
+        Clamp clamp = (Clamp)Object.FindObjectsOfType(typeof(Clamp))[0];
         Play("GameController.INPUT_CloseInstructions()", "Space");
         Assert.Null(clamp.Carrying);
 
@@ -139,7 +140,7 @@ public class GameTests
     {
         Program.Load();
         Play("GameController.INPUT_OpenHelpPanel(SETTINGS)", "VolumeSlider.value=0.25", "GameController.INPUT_SetVolume()");
-        Assert.All(UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)), source => Assert.Equal(0.25f, ((AudioSource)source).volume));
+        Assert.All(Object.FindObjectsOfType(typeof(AudioSource)), source => Assert.Equal(0.25f, ((AudioSource)source).volume));
         Program.Load();
         Assert.Equal(0.25f, Refs.obj.VolumeSlider.value);
     }
@@ -148,7 +149,7 @@ public class GameTests
     public void TouchInputShowsButtonsThatTurnTheirJoints()
     {
         Program.Load();
-        Assert.Equal(new[] { "Turn base", "Turn elbow", "Turn wrist" }, UnityEngine.Object.FindObjectsOfType(typeof(ControlIndicator)).Select(c => ((ControlIndicator)c).GetComponent<Text>().text));
+        Assert.Equal(new[] { "Turn base", "Turn elbow", "Turn wrist" }, Object.FindObjectsOfType(typeof(ControlIndicator)).Select(c => ((ControlIndicator)c).GetComponent<Text>().text));
         Assert.Contains("ButtonK is not shown", Play("GameController.INPUT_OpenHelpPanel(SETTINGS)", "ButtonK.INPUT_Press()"));
         Play("TouchInputToggle.isOn=true", "GameController.INPUT_ToggleTouchInput()", "GameController.INPUT_CloseInstructions()");
         Assert.Contains("clamp (931.3, 142.4, 0)", Play("ButtonK.INPUT_Press()"));
@@ -161,7 +162,7 @@ public class GameTests
         Play("GameController.INPUT_CloseInstructions()", "GameController.Score=5", "GameController.INPUT_PauseGame()", "GameController.INPUT_Restart()");
         Assert.True(GameController.obj.Score == 0 && Time.timeScale == 1);
         Assert.Equal(3, GameController.obj.Targets.Count);
-        Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(GameController)));
+        Assert.Single(Object.FindObjectsOfType(typeof(GameController)));
     }
 
     [Fact]
@@ -252,7 +253,7 @@ public class GameTests
         joystick.Knob = new GameObject("Knob").transform;
         List<string> heard = new List<string>();
         InputInterpreter interpreter = new InputInterpreter("BASE",
-            new List<KeyCode>(), new List<KeyCode>(), new List<KeyCode>(), new List<KeyCode>(),
+            new List<KeyCode>(), new List<KeyCode>(), new List<KeyCode>(), new List<KeyCode>() { KeyCode.K },
             new List<AxisInterpreter>() { new AxisInterpreter("Trigger", true, 0.5f) }, null, null, new List<AxisInterpreter>() { new AxisInterpreter("TriggerLinux", false, -0.5f) },
             new List<AxisData>() { new AxisData("Horizontal", 1) }, null, null, new List<AxisData>() { new AxisData("HorizontalLinux", -2) },
             new List<VirtualJoystick>() { joystick }, VirtualJoystickAxis.Y, new List<VirtualButton>(),
@@ -260,8 +261,11 @@ public class GameTests
 
         Input.axes["Horizontal"] = 0.4f;
         Input.axes["HorizontalLinux"] = 0.3f;
+        Input.keys.Add(KeyCode.K);
         interpreter.Interpret();
         Input.axes.Clear();
+        Input.keys.Clear();
+        interpreter.Interpret();
         joystick.Knob.localPosition = new Vector3(0, 80, 0);
         Input.axes["Trigger"] = 0.6f;
         interpreter.Interpret();
@@ -272,7 +276,7 @@ public class GameTests
         Input.axes["TriggerLinux"] = -0.7f;
         interpreter.Interpret();
         Input.axes.Clear();
-        Assert.Equal(new[] { "HorizontalLinux -0.6", "Trigger", "Stick 0.8", "Stick 0.8", "TriggerLinux" }, heard);
+        Assert.Equal(new[] { "K", "HorizontalLinux -0.6", "Trigger", "Stick 0.8", "Stick 0.8", "TriggerLinux" }, heard);
     }
 
     [Fact]

@@ -1,5 +1,4 @@
-// Stands in for Unity's engine (UnityEngine), which can't be had here: the objects, components, transform
-// hierarchy, scenes and the frame loop that the game's scripts rest on, with only the members that they call.
+// Stands in for Unity's engine (UnityEngine), which can't be had here: objects, transforms, scenes, frames.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +19,6 @@ namespace UnityEngine
             {
                 Component clone = (Component)c.MemberwiseClone();
                 clone.gameObject = copy;
-                clone.name = copy.name;
                 if (clone is MonoBehaviour behaviour) behaviour.started = false;
                 copy.components.Add(clone);
             }

@@ -1,6 +1,5 @@
-// Stands in for Unity's engine (UnityEngine), which can't be had here: time, keys and axes that the host sets,
-// the log, saved settings, the screen, camera and audio. There is no window, renderer, browser or sound device:
-// what those would do is printed.
+// Stands in for Unity's engine (UnityEngine), which can't be had here: time, input, log, settings, screen,
+// camera and audio. With no window, renderer, browser or sound device, what those would do is printed.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,4 @@
-// Stands in for Unity's engine (UnityEngine), which can't be had here: the vectors, rotations about z, colours
-// and maths that the game's scripts use.
+// Stands in for Unity's engine (UnityEngine), which can't be had here: vectors, rotations, colours, maths.
 using System;
 
 namespace UnityEngine
