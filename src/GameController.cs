@@ -81,7 +81,7 @@ public class GameController : MonoBehaviour
         Refs.obj.GameStartFader.gameObject.SetActive(true);
 
         // Initialise screen and scene
-        Refs.obj.CreditsText.text = "This game was made by Sam Sample\n16 February 2019 for 1 hour game jam 199. Theme \"Automation\"";
+        Refs.obj.CreditsText.text = "This game was made by " + AUTHOR + "\n" + DATE + " for " + JAM + ". Theme \"" + THEME + "\"";
         Refs.obj.TitleText.text = TITLE;
         Refs.obj.InstructionsText.text = INSTRUCTIONS;
 
