@@ -26,17 +26,16 @@ public class GameController : MonoBehaviour
 
     public GameController()
     {
-        List<UIColor> uiColors = new List<UIColor>();
-        uiColors.Add(new UIColor(ColorCategory.BACKGROUND, Color.blue));
-        uiColors.Add(new UIColor(ColorCategory.BUTTON, Color.blue));
-        uiColors.Add(new UIColor(ColorCategory.PANEL, Color.black));
-        uiColors.Add(new UIColor(ColorCategory.TEXT, Color.white));
-        uiColors.Add(new UIColor(ColorCategory.TEXT_HIGHLIGHT, Color.yellow));
-        uiColors.Add(new UIColor(ColorCategory.DANGER, Color.red));
-        uiColors.Add(new UIColor(ColorCategory.WARNING, Color.yellow));
-        uiColors.Add(new UIColor(ColorCategory.INFO, Color.cyan));
-        uiColors.Add(new UIColor(ColorCategory.SUCCESS, Color.green));
-        UIColors = uiColors;
+        UIColors = new List<UIColor>();
+        UIColors.Add(new UIColor(ColorCategory.BACKGROUND, Color.blue));
+        UIColors.Add(new UIColor(ColorCategory.BUTTON, Color.blue));
+        UIColors.Add(new UIColor(ColorCategory.PANEL, Color.black));
+        UIColors.Add(new UIColor(ColorCategory.TEXT, Color.white));
+        UIColors.Add(new UIColor(ColorCategory.TEXT_HIGHLIGHT, Color.yellow));
+        UIColors.Add(new UIColor(ColorCategory.DANGER, Color.red));
+        UIColors.Add(new UIColor(ColorCategory.WARNING, Color.yellow));
+        UIColors.Add(new UIColor(ColorCategory.INFO, Color.cyan));
+        UIColors.Add(new UIColor(ColorCategory.SUCCESS, Color.green));
 
         ScreenshotResolutions = new List<Vector2>();
     }
