@@ -47,8 +47,7 @@ public class AudioController : MonoBehaviour
         AudioSources = new AudioSource[AudioSourcesNumber];
         for (int i = 0; i < AudioSourcesNumber; i++)
         {
-            AudioSource source = AudioSourceContainer.gameObject.AddComponent<AudioSource>();
-            AudioSources[i] = source;
+            AudioSources[i] = AudioSourceContainer.gameObject.AddComponent<AudioSource>();
         }
     }
 
